@@ -1,0 +1,35 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BrakeBt : MonoBehaviour {
+
+
+
+	public int brake;
+
+
+	void Update () {
+		// Reset every frame, so brake reads 1 only while a touch is held on the button.
+		brake = 0;
+		float newGAlpha = 0.2F;
+		Color newSPColor = guiTexture.color;
+	    newSPColor.a = newGAlpha;
+	    guiTexture.color = newSPColor;
+		
+
+        foreach (Touch touch in Input.touches)
+        {
+
+            
+            // Any touch counts, in any phase, so holding the button keeps it active.
+            if (guiTexture.HitTest(touch.position))
+            {
+             	float newGAlpha2 = 0.75F;
+		  		Color newSPColor2 = guiTexture.color;
+	    		newSPColor2.a = newGAlpha2;
+	    		guiTexture.color = newSPColor2;
+	    		brake = 1;
+            }
+        }
+	}
+}
