@@ -62,8 +62,8 @@ public class BuyBt : MonoBehaviour {
 			carCost = GameManager.CarCost[manager.VoitureActuel-1];
 			Debug.Log("La voiture coute "+carCost);
 		
-			// Strictly less than: cash exactly equal to the price does not allow the purchase.
-			if (carCost < GameManager.PlayersCASH)
+			// Cash equal to the price is enough.
+			if (carCost <= GameManager.PlayersCASH)
 			{
 			    Debug.Log ("Le joueur peut acheter la voiture");
 				// Debits cash, unlocks the car and saves; the display is then refreshed.

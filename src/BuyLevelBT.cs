@@ -63,8 +63,8 @@ public class BuyLevelBT : MonoBehaviour {
 	void TryToBuy()
 	{
 			
-			// Strictly less than: cash exactly equal to the price does not allow the purchase.
-			if (levelCost < GameManager.PlayersCASH)
+			// Cash equal to the price is enough.
+			if (levelCost <= GameManager.PlayersCASH)
 			{
 			    Debug.Log ("Le joueur peut acheter le circuit");
 				GameManager.buyLevel(levelToBuy);

@@ -213,9 +213,8 @@ using UnityScript.Lang;
         public virtual void startDelayedCoroutine()
         {
             UnityEngine.Debug.Log("startDelayedCoroutine");
-            // Started by name so StopCoroutine("DelayedScoreShow") can stop it; the extra 1f
-            // argument is passed to a method that takes no parameters.
-            StartCoroutine("DelayedScoreShow", 1f);
+            // Started by name so StopCoroutine("DelayedScoreShow") can stop it.
+            StartCoroutine("DelayedScoreShow");
         }
 
         public virtual IEnumerator DelayedScoreShow()

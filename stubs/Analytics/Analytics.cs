@@ -1,0 +1,2 @@
+// Stand-in for the analytics plug-in: an empty class, as nothing calls it.
+public class Analytics { }
