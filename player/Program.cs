@@ -148,6 +148,7 @@ public static class Program {
 					Rect r = t.pixelInset;
 					Console.WriteLine($"  alpha {t.color.a} inset ({r.x}, {r.y}, {r.width}, {r.height})");
 					break;
+				case Camera camera: Console.WriteLine($"  camera enabled {camera.enabled} fog {RenderSettings.fog}"); break;
 				case AudioSource s: Console.WriteLine($"  sound playing {s.isPlaying} played {s.played} pitch {s.pitch:0.00}"); break;
 				case ParticleSystem p: Console.WriteLine($"  particles playing {p.isPlaying} emitted {p.emitted} cleared {p.cleared}"); break;
 				case WheelCollider w:
