@@ -38,7 +38,6 @@ public static class Engine {
 		foreach (var go in objects) go.destroyed = true;
 		objects = new List<GameObject>();
 		sceneName = name;
-		Time.timeScale = 1;
 		Build(() => { scenes[name](); return null; });
 		foreach (var go in objects.ToArray()) if (go.transform.parent == null) Wake(go);
 	}

@@ -11,7 +11,8 @@ public class Object {
 	internal bool destroyed;
 	public virtual string name { get => objectName; set => objectName = value; }
 
-	public static implicit operator bool(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
+	internal virtual bool alive => !destroyed;
+	public static implicit operator bool(Object o) => !ReferenceEquals(o, null) && o.alive;
 
 	public static void Destroy(Object o) {
 		if (!o) return;
@@ -75,6 +76,7 @@ public class GameObject : Object {
 
 public class Component : Object {
 	public GameObject gameObject { get; internal set; }
+	internal override bool alive => !destroyed && gameObject;
 	public Transform transform => gameObject.transform;
 	public override string name { get => gameObject.name; set => gameObject.name = value; }
 	public string tag => gameObject.tag;
