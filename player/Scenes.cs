@@ -200,6 +200,7 @@ public static class Scenes {
 		for (int i = 0; i < 4; i++) {
 			float x = i % 2 == 0 ? -0.8f : 0.8f, z = i < 2 ? 1.3f : -1.3f;
 			colliders[i] = Make(prefix + "Wheel" + corners[i], car.transform, x, 0.5f, z).AddComponent<WheelCollider>();
+			colliders[i].radius = 0.35f;
 			meshes[i] = Make(prefix + "WheelMesh" + corners[i], car.transform, x, 0.15f, z).transform;
 		}
 		for (int i = 0; i < 4; i += 2) {

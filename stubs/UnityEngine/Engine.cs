@@ -65,8 +65,9 @@ public static class Engine {
 		foreach (var s in Scripts()) s.Send("Update");
 		foreach (var s in Scripts()) s.RunScheduled();
 		foreach (var s in Scripts()) s.Send("LateUpdate");
-		foreach (var go in Active().Where(go => go.GetComponent<Camera>() is Camera c && c.enabled)) Send(go, "OnPreRender");
-		foreach (var go in Active().Where(go => go.GetComponent<Camera>() is Camera c && c.enabled)) Send(go, "OnPostRender");
+		var cameras = Scripts().Where(s => s.GetComponent<Camera>() is Camera c && c.enabled).ToArray();
+		foreach (var s in cameras) s.Send("OnPreRender");
+		foreach (var s in cameras) s.Send("OnPostRender");
 		foreach (var s in Scripts()) s.Send("OnGUI");
 		objects.RemoveAll(go => go.destroyed);
 		Input.mouseDown = Input.mouseUp = false;

@@ -128,7 +128,7 @@ public static class Mathf {
 		float result = target + (change + temp) * exp;
 		if ((target - current > 0) == (result > target)) {
 			result = target;
-			currentVelocity = dt > 0 ? (result - target) / dt : 0;
+			currentVelocity = 0;
 		}
 		return result;
 	}

@@ -54,7 +54,7 @@ public struct WheelHit {
 
 public class WheelCollider : Collider {
 	public Vector3 center;
-	public float radius = 0.35f;
+	public float radius = 0.5f;
 	public float suspensionDistance = 0.3f;
 	public float motorTorque, brakeTorque, steerAngle, rpm;
 	public WheelFrictionCurve forwardFriction, sidewaysFriction;
