@@ -15,12 +15,11 @@ public class Coroutine {
 	internal bool stopped;
 }
 
-public class YieldInstruction { }
-public class WaitForSeconds : YieldInstruction {
+public class WaitForSeconds {
 	internal readonly float seconds;
 	public WaitForSeconds(float seconds) { this.seconds = seconds; }
 }
-public class WaitForEndOfFrame : YieldInstruction { }
+public class WaitForEndOfFrame { }
 
 public class MonoBehaviour : Behaviour {
 	internal bool awoken, started;
