@@ -140,29 +140,29 @@ public static class Program {
 		}
 	}
 
+	// One line: the object's place, then what each of its components holds.
 	static void Show(GameObject go) {
-		Console.WriteLine(go.name + " position " + go.transform.position + " rotation " + go.transform.eulerAngles);
+		var parts = new System.Collections.Generic.List<string> { go.name + " position " + go.transform.position + " rotation " + go.transform.eulerAngles };
 		foreach (var c in go.components) {
 			switch (c) {
-				case GUIText t: Console.WriteLine("  text " + Escape(t.text) + " fontSize " + t.fontSize); break;
+				case GUIText t: parts.Add("text " + Escape(t.text) + " fontSize " + t.fontSize); break;
 				case GUITexture t:
 					Rect r = t.pixelInset;
-					Console.WriteLine($"  alpha {t.color.a} inset ({r.x}, {r.y}, {r.width}, {r.height})");
+					parts.Add($"alpha {t.color.a} inset ({r.x}, {r.y}, {r.width}, {r.height})");
 					break;
-				case Camera camera: Console.WriteLine($"  camera enabled {camera.enabled} fog {RenderSettings.fog}"); break;
-				case AudioSource s: Console.WriteLine($"  sound playing {s.isPlaying} played {s.played} pitch {s.pitch:0.00}"); break;
-				case ParticleSystem p: Console.WriteLine($"  particles playing {p.isPlaying} emitted {p.emitted} cleared {p.cleared}"); break;
+				case Camera camera: parts.Add($"camera enabled {camera.enabled} fog {RenderSettings.fog}"); break;
+				case AudioSource s: parts.Add($"sound playing {s.isPlaying} played {s.played} pitch {s.pitch:0.00}"); break;
+				case ParticleSystem p: parts.Add($"particles playing {p.isPlaying} emitted {p.emitted} cleared {p.cleared}"); break;
 				case WheelCollider w:
-					Console.WriteLine($"  wheel grounded {w.isGrounded} rpm {w.rpm:0} motorTorque {w.motorTorque:0} brakeTorque {w.brakeTorque:0} steerAngle {w.steerAngle:0.0} sidewaysStiffness {w.sidewaysFriction.stiffness:0.000} forwardStiffness {w.forwardFriction.stiffness:0.000}");
+					parts.Add($"wheel grounded {w.isGrounded} rpm {w.rpm:0} motorTorque {w.motorTorque:0} brakeTorque {w.brakeTorque:0} steerAngle {w.steerAngle:0.0} sidewaysStiffness {w.sidewaysFriction.stiffness:0.000} forwardStiffness {w.forwardFriction.stiffness:0.000}");
 					break;
-				case Rigidbody b:
-					Console.WriteLine("  velocity " + b.velocity + " forces " + string.Join(" ", b.forces.Select(f => f.force + " at " + f.position)));
-					break;
+				case Rigidbody b: parts.Add("velocity " + b.velocity + " forces " + string.Join(" ", b.forces.Select(f => f.force + " at " + f.position))); break;
 				case MeshFilter m:
 					Vector3[] vertices = m.mesh.vertices;
-					Console.WriteLine("  mesh " + vertices.Length + " vertices " + string.Join(" ", vertices.Take(8)));
+					parts.Add("mesh " + vertices.Length + " vertices " + string.Join(" ", vertices.Take(8)));
 					break;
 			}
 		}
+		Console.WriteLine(string.Join("; ", parts));
 	}
 }
