@@ -32,6 +32,7 @@ public static class Program {
 			switch (a[0]) {
 				case "load":
 					if (!Engine.scenes.ContainsKey(a[1])) throw new ArgumentException("no scene named " + a[1]);
+					// Loaded as the engine loads its first scene, at normal speed.
 					Time.timeScale = 1;
 					Engine.LoadScene(a[1]);
 					break;
