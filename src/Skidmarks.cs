@@ -63,8 +63,8 @@ public class Skidmarks : MonoBehaviour {
 		updated = false;
 		
 		int segments = 0;
-		for(int i = 0; i < maxMarks; i++)
-			if(skidmarks[i].lastIndex != -1 && i < numMarks)
+		for(int i = 0; i < maxMarks && i < numMarks; i++)
+			if(skidmarks[i].lastIndex != -1)
 				segments++;
 		
 		Vector3[] vertices = new Vector3[segments * 4];
