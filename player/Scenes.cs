@@ -179,12 +179,11 @@ public static class Scenes {
 		Sound("ExplosionSound");
 		Make("Skidmarks").AddComponent<MeshFilter>().gameObject.AddComponent<Skidmarks>();
 
-		Make("Ground").tag = "Sol";
-		Make("Arch1", null, 0, 0, 50).tag = "Arche";
-		Make("Arch2", null, 0, 0, 100).tag = "Arche";
-		Make("Crate", null, 5, 0, 30).tag = "Crates";
-		foreach (string name in new[] { "Ground", "Arch1", "Arch2", "Crate" })
-			GameObject.Find(name).AddComponent<Collider>();
+		foreach (var (name, tag, x, z) in new[] { ("Ground", "Sol", 0f, 0f), ("Arch1", "Arche", 0f, 50f), ("Arch2", "Arche", 0f, 100f), ("Crate", "Crates", 5f, 30f) }) {
+			var trigger = Make(name, null, x, 0, z);
+			trigger.tag = tag;
+			trigger.AddComponent<Collider>();
+		}
 		Car("NPC", true).transform.position = new Vector3(-20, 0, 0);
 	}
 

@@ -52,20 +52,21 @@ public class MonoBehaviour : Behaviour {
 		Run(new Coroutine { routine = (IEnumerator)Method(GetType(), methodName).Invoke(this, null), name = methodName });
 
 	Coroutine Run(Coroutine c) {
-		c.startFrame = Engine.frame;
 		coroutines.Add(c);
 		Step(c);
 		return c;
 	}
 
 	internal void Step(Coroutine c) {
-		if (c.stopped || !c.routine.MoveNext()) { c.stopped = true; coroutines.Remove(c); return; }
+		if (!c.routine.MoveNext()) { coroutines.Remove(c); return; }
 		c.resumeAt = c.routine.Current is WaitForSeconds w ? Time.time + w.seconds : Time.time;
 		c.startFrame = Engine.frame;
 	}
 
+	// A stopped coroutine leaves the list; the flag keeps this frame's pass from stepping it.
 	public void StopCoroutine(string methodName) {
 		foreach (var c in coroutines) if (c.name == methodName) c.stopped = true;
+		coroutines.RemoveAll(c => c.stopped);
 	}
 
 	public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes.Add((methodName, Time.time + time, repeatRate));
