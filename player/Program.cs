@@ -151,7 +151,7 @@ public static class Program {
 					Rect r = t.pixelInset;
 					parts.Add($"alpha {t.color.a} inset ({r.x}, {r.y}, {r.width}, {r.height})");
 					break;
-				case Camera camera: parts.Add($"camera enabled {camera.enabled} fog {RenderSettings.fog}"); break;
+				case Camera camera: parts.Add($"camera enabled {camera.enabled} fog {camera.renderedFog}"); break;
 				case AudioSource s: parts.Add($"sound playing {s.isPlaying} played {s.played} pitch {s.pitch:0.00}"); break;
 				case ParticleSystem p: parts.Add($"particles playing {p.isPlaying} emitted {p.emitted} cleared {p.cleared}"); break;
 				case WheelCollider w:

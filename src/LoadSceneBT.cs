@@ -20,10 +20,11 @@ public class LoadSceneBT : MonoBehaviour {
 
         
 		
-		// Held mouse button, not only a press: a coroutine starts each frame while held, with no
-		// clicked guard.
-		if (Input.GetMouseButton(0) && guiTexture.HitTest(Input.mousePosition)){
+		// Held mouse button, not only a press: clicked keeps a held button from starting a
+		// coroutine each frame.
+		if (Input.GetMouseButton(0) && guiTexture.HitTest(Input.mousePosition) && !clicked){
 			
+			clicked = true;
 			float newGAlpha2 = 0.1F;
 		  	Color newSPColor2 = guiTexture.color;
 	    	newSPColor2.a = newGAlpha2;

@@ -112,9 +112,9 @@ public class NPCcar : MonoBehaviour
             // at 0.5 sideways slip above 4 is enough.
             if ((Mathf.Abs(wheelHit.sidewaysSlip) > (8 * Time.timeScale) && skid && wheels[i].collider.isGrounded) || (Mathf.Abs(wheelHit.forwardSlip) > (0.3F * Time.timeScale) && skid && wheels[i].collider.isGrounded))  //This is the value used to determine when to start emitting tire skids
             {
-                //Adds a tire skid at the hit.point on the road with a direction of the hit.normal, an intensity modified by the wheel's skidFactor, and an id to indicate that this wheel was the last one to be used for a skidmark
+                //Adds a tire skid at the wheelHit.point on the road with a direction of the wheelHit.normal, an intensity modified by the wheel's skidFactor, and an id to indicate that this wheel was the last one to be used for a skidmark
                 //so that no gaps appear if this isn't the last skidmark in the object.
-                wheels[i].lastSkidmark = skid.AddSkidMark(hit.point, hit.normal, 1, wheels[i].lastSkidmark);
+                wheels[i].lastSkidmark = skid.AddSkidMark(wheelHit.point, wheelHit.normal, 1, wheels[i].lastSkidmark);
                 // Example: a sideways slip of 35 gives slip 0.5.
                 slip = Mathf.Abs(wheelHit.sidewaysSlip) / 70;   //Creates a divider to modify the amount of force you feel - to not break any eardrums
             }

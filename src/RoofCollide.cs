@@ -22,15 +22,15 @@ using Boo.Lang.Runtime;
         }
         
        /// <summary>
-       /// Every frame in the air past 0.05 s adds one air-time point and keeps half-speed slow
-       /// motion, so points depend on frame rate.
+       /// Every unpaused frame in the air past 0.05 s adds one air-time point and keeps half-speed
+       /// slow motion, so points depend on frame rate.
        /// </summary>
        public virtual void Update ()
         {
             if (inTheAir)
             {
                 Counter += Time.deltaTime;
-                if (Counter > 0.05F)
+                if (Counter > 0.05F && LevelManager.gamePaused != true)
                 {
                     Time.timeScale = 0.5F;
                     AirTimeText.gameObject.SetActive(true);

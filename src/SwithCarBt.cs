@@ -71,8 +71,8 @@ public class SwithCarBt : UnityEngine.MonoBehaviour {
     }
 
     /// <summary>
-    /// Touch acts on any phase, but canSwitch turns off on the first hit, so a held touch moves
-    /// only one car.
+    /// Touch highlights on any phase but switches only when it begins, so a held touch moves only
+    /// one car.
     /// </summary>
     public virtual void Update() {
         string buttonName;
@@ -87,12 +87,12 @@ public class SwithCarBt : UnityEngine.MonoBehaviour {
                 color.a = 0.35F;
                 this.guiTexture.color = color;
                 buttonName = this.name;
-                if (canSwitch && buttonName == "Left") {
+                if (canSwitch && buttonName == "Left" && touches[i].phase == UnityEngine.TouchPhase.Began) {
                     // The index changes before the tween, so VoitureActuel already names the
                     // target car while the podium moves.
                     theManager.VoitureActuel = theManager.VoitureActuel - 1;
                     rotateTo((float)distanceBetween);
-                } else if (canSwitch && buttonName == "Right") {
+                } else if (canSwitch && buttonName == "Right" && touches[i].phase == UnityEngine.TouchPhase.Began) {
                     theManager.VoitureActuel = theManager.VoitureActuel + 1;
                     rotateTo((float)(-distanceBetween));
                 }

@@ -243,8 +243,8 @@ public class carMotor : MonoBehaviour {
 					wheels[i].collider.brakeTorque=2300;
 				
 					// Sideways grip falls with speed and slip. At speed 10, forwardSpeed is 0.1,
-					// so with no slip this is 0.027 - 0.015 = 0.012.
-					float sideStiff=(0.027f-forwardSpeed*0.15f)*(1-slip) *Time.timeScale;
+					// so with no slip this is 0.027 - 0.015 = 0.012; from speed 18 it is 0.
+					float sideStiff=Mathf.Max(0f,0.027f-forwardSpeed*0.15f)*(1-slip) *Time.timeScale;
 					WheelFrictionCurve curveValues=wheels[i].collider.sidewaysFriction;
 					curveValues.stiffness=sideStiff;
 					wheels[i].collider.sidewaysFriction=curveValues;
@@ -256,7 +256,7 @@ public class carMotor : MonoBehaviour {
 
 				}else{
 					
-					float sideStiffFront=(0.027f-forwardSpeed*0.15f)*(1-slip) *Time.timeScale;
+					float sideStiffFront=Mathf.Max(0f,0.027f-forwardSpeed*0.15f)*(1-slip) *Time.timeScale;
 					WheelFrictionCurve curveValuesFront=wheels[i].collider.sidewaysFriction;
 					curveValuesFront.stiffness=sideStiffFront;
 					wheels[i].collider.sidewaysFriction=curveValuesFront;
@@ -273,7 +273,7 @@ public class carMotor : MonoBehaviour {
 					
 					
 					// Without Space, all wheels use these values, whatever their flags.
-					float sideStiffRear=(0.024f-forwardSpeed*0.05f)*(1-slip) *Time.timeScale;
+					float sideStiffRear=Mathf.Max(0f,0.024f-forwardSpeed*0.05f)*(1-slip) *Time.timeScale;
 					WheelFrictionCurve curveValuesRear=wheels[i].collider.sidewaysFriction;
 					curveValuesRear.stiffness=sideStiffRear;
 					wheels[i].collider.sidewaysFriction=curveValuesRear;
@@ -360,7 +360,7 @@ public class carMotor : MonoBehaviour {
 					
 					
 				//Passing 1 will make this singular, passing 0 will cause it to generate multiple skids along this median
-				wheels[i].lastSkidmark = skid.AddSkidMark(hit.point, hit.normal, 1.0f, wheels[i].lastSkidmark);
+				wheels[i].lastSkidmark = skid.AddSkidMark(wheelHit.point, wheelHit.normal, 1.0f, wheels[i].lastSkidmark);
 				// Sideways slip 14 gives 0.2. Since slip is shared, the last wheel handled in the
 				// loop sets the value FixedUpdate uses.
 				slip = Mathf.Abs(wheelHit.sidewaysSlip)/70;

@@ -79,8 +79,10 @@ public class carRepair : MonoBehaviour{
 			yield return typeof(WaitForEndOfFrame);}}//just for demonstration you could wait for some seconds in between
 //Used to start repair for this sample code, you can put this basically wherever you want
 public virtual void OnGUI () { 
-	// The button sits at fixed screen pixels. Each click starts a new setMesh.
+	// The button sits at fixed screen pixels. Each click stops the repair in progress and starts a
+	// new setMesh from where it stopped.
 	if (GUI.Button (new Rect (850,310,100,18),"Repair")){
+		StopAllCoroutines();
 		StartCoroutine(setMesh());
 	}
 }

@@ -44,6 +44,13 @@ public class JobTests : PlayerTest {
 		Assert.Equal("selectCar", Engine.sceneName);
 		Run("load HomeGame", "wait 0.1", "click PlayBT", "wait 0.6");
 		Assert.Equal("selectCar", Engine.sceneName);
+		Run("load HomeGame", "wait 0.1");
+		Rect play = Get<GUITexture>("PlayBT").screenRect;
+		Input.mousePosition = new Vector3(play.x + play.width / 2, play.y + play.height / 2, 0);
+		Input.mouseHeld = true;
+		Run("wait 0.2");
+		Input.mouseHeld = false;
+		Assert.Equal(1, Get<AudioSource>("PlayBT").played);
 	}
 
 	[Fact]
@@ -138,6 +145,8 @@ public class JobTests : PlayerTest {
 		Assert.True(Get<AudioSource>("GearSound").played > 0);
 		Assert.True(Get<WheelCollider>("WheelRL").motorTorque == 0);
 		Assert.Equal(Get<WheelCollider>("WheelRL").rpm / 600, Get<AudioSource>("EngineSound").pitch, 3);
+		Run("key Space 1", "slide Car 25 0", "wait 0.1", "key Space 0");
+		Assert.Equal(0, Get<WheelCollider>("WheelRL").sidewaysFriction.stiffness);
 
 		StartRace(true);
 		Run("slide Car 10 0", "hold AccelBt 0.3");
@@ -172,6 +181,12 @@ public class JobTests : PlayerTest {
 		Assert.Equal(0.5f, Time.timeScale);
 		Assert.True(Get<LevelManager>("LevelManager").AirTimeBonus > 0);
 		Assert.StartsWith("SLOW MOTION\nAir Time", Get<GUIText>("AirCounter").text);
+		int bonus = Get<LevelManager>("LevelManager").AirTimeBonus;
+		Run("tap PauseBt", "wait 0.5");
+		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(bonus, Get<LevelManager>("LevelManager").AirTimeBonus);
+		Run("tap ClosePauseBt", "wait 0.1");
+		Assert.Equal(0.5f, Time.timeScale);
 		Run("trigger stay Car Ground", "wait 0.1");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Null(GameObject.Find("AirCounter"));
@@ -239,6 +254,8 @@ public class JobTests : PlayerTest {
 		Assert.True((dented - corner).magnitude > 0.1f);
 		Run("gui Repair", "wait 3");
 		Assert.Equal(corner, Get<MeshFilter>("Body").mesh.vertices[7]);
+		Run($"collide Car {at.x + 0.8f} 1.2 {at.z + 2.1f} 30", "gui Repair", "wait 0.5", "gui Repair", "wait 3");
+		Assert.Equal(corner, Get<MeshFilter>("Body").mesh.vertices[7]);
 		Run("slide Car 0 0 5", "wait 0.1");
 		var forces = Get<Rigidbody>("Car").forces;
 		Assert.Equal(4, forces.Count);
@@ -260,7 +277,7 @@ public class JobTests : PlayerTest {
 		Assert.Equal(new Rect(-40, -40, 80, 80), Get<GUITexture>("GarageBT").pixelInset);
 		Assert.Equal(32, Get<GUIText>("Title").fontSize);
 		Assert.Equal("60.00", Get<GUIText>("FPS").text);
-		Assert.True(RenderSettings.fog);
+		Assert.True(Get<Camera>("ShowCamera").renderedFog);
 		Assert.Equal(6, GameObject.Find("ShowCar").transform.eulerAngles.y, 0);
 		float prop = GameObject.Find("Prop").transform.eulerAngles.y;
 		Run("wait 1");

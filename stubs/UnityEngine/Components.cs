@@ -21,7 +21,10 @@ public class GUITexture : Behaviour {
 	public bool HitTest(Vector3 screenPosition) => screenRect.Contains(screenPosition);
 }
 
-public class Camera : Behaviour { }
+public class Camera : Behaviour {
+	// The fog this camera last rendered with, for the host to show.
+	public bool renderedFog;
+}
 
 public static class RenderSettings {
 	public static bool fog;

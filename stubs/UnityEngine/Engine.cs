@@ -65,9 +65,12 @@ public static class Engine {
 		foreach (var s in Scripts()) s.Send("Update");
 		foreach (var s in Scripts()) s.RunScheduled();
 		foreach (var s in Scripts()) s.Send("LateUpdate");
-		var cameras = Scripts().Where(s => s.GetComponent<Camera>() is Camera c && c.enabled).ToArray();
-		foreach (var s in cameras) s.Send("OnPreRender");
-		foreach (var s in cameras) s.Send("OnPostRender");
+		// Each camera renders in turn, between its own scripts' OnPreRender and OnPostRender.
+		foreach (var camera in Scripts().Where(s => s.GetComponent<Camera>() is Camera c && c.enabled).GroupBy(s => s.GetComponent<Camera>()).ToArray()) {
+			foreach (var s in camera) s.Send("OnPreRender");
+			camera.Key.renderedFog = RenderSettings.fog;
+			foreach (var s in camera) s.Send("OnPostRender");
+		}
 		foreach (var s in Scripts()) s.Send("OnGUI");
 		objects.RemoveAll(go => go.destroyed);
 		Input.mouseDown = Input.mouseUp = false;

@@ -104,6 +104,7 @@ public struct Rect {
 public static class Mathf {
 	public const float Deg2Rad = MathF.PI / 180, Rad2Deg = 180 / MathF.PI;
 	public static float Abs(float f) => MathF.Abs(f);
+	public static float Max(float a, float b) => MathF.Max(a, b);
 	public static int RoundToInt(float f) => (int)MathF.Round(f, MidpointRounding.ToEven);
 	public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 	public static float Clamp01(float v) => Clamp(v, 0, 1);

@@ -69,6 +69,11 @@ public class MonoBehaviour : Behaviour {
 		coroutines.RemoveAll(c => c.stopped);
 	}
 
+	public void StopAllCoroutines() {
+		foreach (var c in coroutines) c.stopped = true;
+		coroutines.Clear();
+	}
+
 	public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes.Add((methodName, Time.time + time, repeatRate));
 	public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.name == methodName);
 

@@ -48,6 +48,7 @@ public struct WheelFrictionCurve {
 
 public struct WheelHit {
 	public Vector3 point;
+	public Vector3 normal;
 	public float forwardSlip;
 	public float sidewaysSlip;
 }
@@ -67,6 +68,7 @@ public class WheelCollider : Collider {
 		hit = default;
 		if (!isGrounded) return false;
 		hit.point = new Vector3(worldCenter.x, 0, worldCenter.z);
+		hit.normal = Vector3.up;
 		hit.forwardSlip = forwardSlip;
 		hit.sidewaysSlip = sidewaysSlip;
 		return true;
