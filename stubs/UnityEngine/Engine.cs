@@ -66,7 +66,7 @@ public static class Engine {
 		foreach (var s in Scripts()) s.RunScheduled();
 		foreach (var s in Scripts()) s.Send("LateUpdate");
 		// Each camera renders in turn, between its own scripts' OnPreRender and OnPostRender.
-		foreach (var camera in Scripts().Where(s => s.GetComponent<Camera>() is Camera c && c.enabled).GroupBy(s => s.GetComponent<Camera>()).ToArray()) {
+		foreach (var camera in Scripts().GroupBy(s => s.GetComponent<Camera>()).Where(g => g.Key && g.Key.enabled).ToArray()) {
 			foreach (var s in camera) s.Send("OnPreRender");
 			camera.Key.renderedFog = RenderSettings.fog;
 			foreach (var s in camera) s.Send("OnPostRender");
