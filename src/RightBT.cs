@@ -15,26 +15,23 @@ public class RightBT : MonoBehaviour
     public virtual void Update()
     {
         right = 0;
-        float v1 = 0.2f;
-        var v2 = guiTexture.color;
-        v2.a = v1;
-        guiTexture.color = v2;
+        var color = guiTexture.color;
+        color.a = 0.2f;
+        guiTexture.color = color;
         // access touches
-        int idx = 0;
-        var data = Input.touches;
-        int count = ((System.Array)data).Length;
-        while (idx < count)
+        int i = 0;
+        var touches = Input.touches;
+        while (i < touches.Length)
         {
-            if (guiTexture.HitTest(data[idx].position))
+            if (guiTexture.HitTest(touches[i].position))
             {
-                float v3 = 0.75f;
-                var v4 = guiTexture.color;
-                v4.a = v3;
-                guiTexture.color = v4;
+                color = guiTexture.color;
+                color.a = 0.75f;
+                guiTexture.color = color;
                 right = 1;
             }
 
-            ++idx;
+            ++i;
         }
     }
 }
