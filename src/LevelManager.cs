@@ -79,10 +79,9 @@ using UnityScript.Lang;
            
             EndRaceGUIContainer = GameObject.Find("EndRaceGUI");
             // Parks the results panel off to the left so showResults can tween it to the origin.
-            float x = -4;
-            Vector3 v3 = EndRaceGUIContainer.transform.position;
-            v3.x = x;
-            EndRaceGUIContainer.transform.position = v3;
+            Vector3 position = EndRaceGUIContainer.transform.position;
+            position.x = -4;
+            EndRaceGUIContainer.transform.position = position;
             // les textes du GUI de résultats
             ArkPointsTEXT = GameObject.Find("ArkPoints").GetComponent(typeof(GUIText)) as GUIText;
             DriftPointsTEXT = GameObject.Find("DriftPoints").GetComponent(typeof(GUIText)) as GUIText;

@@ -11,7 +11,7 @@ using UnityEngine;
         //Activates local angle for this wheel.
         public bool rearWheel;
         //Activates brakes on this wheel.
-        public int lastSkidmark = (int) -1;
+        public int lastSkidmark = -1;
         //An id for the skidmark this wheel is using - used to skip over empty slots in the skidmarks array.
         public float rotationValue;
         //Local running value to increment and reset tire roll rotation.

@@ -61,7 +61,7 @@ public class SwithCarBt : UnityEngine.MonoBehaviour {
             canSwitch = false;
             goPos = this.podium.transform.position.x + destpos;
             Holoville.HOTween.TweenParms parms = new Holoville.HOTween.TweenParms();
-            parms.OnComplete(new Holoville.HOTween.Core.TweenDelegate.TweenCallback(this.switchToSelectable));
+            parms.OnComplete(this.switchToSelectable);
             // Only x is set; y and z of the podium are driven to 0.
             parms.Prop("position", new UnityEngine.Vector3(goPos, 0, 0));
             parms.Ease(Holoville.HOTween.EaseType.EaseInOutCubic);
@@ -91,10 +91,10 @@ public class SwithCarBt : UnityEngine.MonoBehaviour {
                     // The index changes before the tween, so VoitureActuel already names the
                     // target car while the podium moves.
                     theManager.VoitureActuel = theManager.VoitureActuel - 1;
-                    rotateTo((float)distanceBetween);
+                    rotateTo(distanceBetween);
                 } else if (canSwitch && buttonName == "Right" && touches[i].phase == UnityEngine.TouchPhase.Began) {
                     theManager.VoitureActuel = theManager.VoitureActuel + 1;
-                    rotateTo((float)(-distanceBetween));
+                    rotateTo(-distanceBetween);
                 }
             }
         }
@@ -106,10 +106,10 @@ public class SwithCarBt : UnityEngine.MonoBehaviour {
             buttonName = this.name;
             if (canSwitch && buttonName == "Left") {
                 theManager.VoitureActuel = theManager.VoitureActuel - 1;
-                rotateTo((float)distanceBetween);
+                rotateTo(distanceBetween);
             } else if (canSwitch && buttonName == "Right") {
                 theManager.VoitureActuel = theManager.VoitureActuel + 1;
-                rotateTo((float)(-distanceBetween));
+                rotateTo(-distanceBetween);
             }
         }
     }

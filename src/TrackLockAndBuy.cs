@@ -29,7 +29,7 @@ public class TrackLockAndBuy : UnityEngine.MonoBehaviour {
                 this.raceCost[i].gameObject.SetActive(false);
                 level.isUnlocked = true;
             } else {
-                raceCost[i].text = GameManager.TrackCostHuman[i].ToString();
+                raceCost[i].text = GameManager.TrackCostHuman[i];
                 level.isUnlocked = false;
             }
         }

@@ -140,8 +140,8 @@ public class carMotor : MonoBehaviour {
 	
 	//------------------------------------------------------------------------------------
 	public virtual void Awake(){
-		skidIndicator=GameObject.Find("SkidIndicator").GetComponent<GUITexture>() as GUITexture;
-		ScoreGui=GameObject.Find("Score").GetComponent<GUIText>() as GUIText;
+		skidIndicator=GameObject.Find("SkidIndicator").GetComponent<GUITexture>();
+		ScoreGui=GameObject.Find("Score").GetComponent<GUIText>();
 		levelmanager=GameObject.Find("LevelManager").GetComponent<LevelManager>();
 		rightvalue=GameObject.Find("RightBt").GetComponent<RightBT>();
 		leftvalue=GameObject.Find("LeftBT").GetComponent<LeftBT>();
